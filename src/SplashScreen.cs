@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SplashScreen : MonoBehaviour
+{
+		public Texture splashTexture;
+		
+		public virtual void Start ()
+		{
+		}
+		
+		public virtual void OnGUI ()
+		{
+		GUI.DrawTexture(new Rect(0,0,Screen.width, Screen.height),splashTexture);
+				// The first scheduled call loads scene 1 five seconds after the splash is first
+				// drawn.
+				Invoke ("LoadMenueScene", 5f);
+		}
+		
+		public virtual void LoadMenueScene ()
+		{
+		Application.LoadLevel(1);
+		}
+
+		//Unused Method
+		public virtual void Main ()
+		{
+		}
+}
