@@ -122,6 +122,7 @@ void Start() {
 	// INITIAL_HEALTH.
 	currentHealth=102;
 	MAX_HEALTH=1000;
+	bestScore=PlayerPrefs.GetInt("bestScore");
 	
 	// Gui position
 	btnHealthWidth = (int)(SH*0.332f);
@@ -182,6 +183,10 @@ void PlayFithVoiceSound()
 void PlaySixthVoiceSound()
 {
 	audio.PlayOneShot(ctEnemysSound, 1);
+}
+void PlaySeventhVoiceSound()
+{
+	audio.PlayOneShot(theresTooManyOfThemSound, 1);
 }
 
 

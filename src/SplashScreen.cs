@@ -13,14 +13,14 @@ public class SplashScreen : MonoBehaviour
 		public virtual void OnGUI ()
 		{
 		GUI.DrawTexture(new Rect(0,0,Screen.width, Screen.height),splashTexture);
-				// The first scheduled call loads scene 1 five seconds after the splash is first
-				// drawn.
+				// The first scheduled call loads the menu, scene 0, five seconds after the splash
+				// is first drawn.
 				Invoke ("LoadMenueScene", 5f);
 		}
 		
 		public virtual void LoadMenueScene ()
 		{
-		Application.LoadLevel(1);
+		Application.LoadLevel(0);
 		}
 
 		//Unused Method

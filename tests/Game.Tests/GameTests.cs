@@ -44,6 +44,14 @@ public class GameTests
 	static Camera MainCamera { get { return Camera.main; } }
 
 	[Fact]
+	public void SplashShowsItsArtThenTheMenuAfterFiveSeconds ()
+	{
+		Assert.DoesNotContain ("scene Menu loaded", Play (2, "wait 4.9"));
+		Assert.True (Drawn ("splash"));
+		Assert.Contains ("5.00 scene Menu loaded", Run ("wait 0.2"));
+	}
+
+	[Fact]
 	public void MenuSwitchesAreSavedAndTheMusicFollows ()
 	{
 		string text = Play (0, "wait 0.1;tap musicOn;tap texSoundOn;wait 0.1");
@@ -162,6 +170,28 @@ public class GameTests
 		Assert.Equal (1, Count (text, "ad gonna show"));
 		Assert.Equal (10, PlayerPrefs.GetInt ("bestScore"));
 		Assert.EndsWith ("scene Game loaded\n", Run ("tap texRestart"));
+	}
+
+	[Fact]
+	public void DeathWithALowerScoreLeavesTheSavedBestAlone ()
+	{
+		Play (1, "wait 1;hold texFire 1;wait 54", "bestScore=50");
+		Assert.True (Drawn ("game-over-bg"));
+		Assert.Contains ("bestScore=50", File.ReadAllText (PlayerPrefs.path));
+		Assert.EndsWith ("scene Menu loaded\n", Run ("tap texMenu"));
+	}
+
+	[Fact]
+	public void VoiceLinesPlayOnScheduleWhenSoundIsOnAndNotWhenOff ()
+	{
+		string[] voices = { "circleBackSound", "ctAffirmSound", "allQuietSound", "anyoneSeeAnythingSound", "nothingHappeningOverHereSound", "ctEnemysSound", "theresTooManyOfThemSound" };
+		string text = Play (1, "wait 20", "SoundOn=True");
+		for (int i = 0; i < voices.Length; i++)
+			Assert.Contains ($"{1 + 3 * i,7:0.00} audio {voices [i]}", text);
+		text = Play (1, "wait 20", "SoundOn=False");
+		Assert.Contains ("heliAudio active False", text);
+		Assert.DoesNotContain ("audio ", text);
+		Assert.True (MainCamera.audio.mute);
 	}
 
 	[Fact]
