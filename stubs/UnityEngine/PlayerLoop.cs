@@ -12,7 +12,7 @@ namespace UnityEngine
 	public static class PlayerLoop
 	{
 		public static List<(string name, Action build)> scenes = new List<(string, Action)> ();
-		public static List<GameObject> objects = new List<GameObject> ();
+		internal static List<GameObject> objects = new List<GameObject> ();
 		public static List<(string name, Rect rect)> drawn = new List<(string, Rect)> ();
 		public static TextWriter output = Console.Out;
 		internal static List<(MonoBehaviour target, string method, float time)> invokes = new List<(MonoBehaviour, string, float)> ();
@@ -126,7 +126,7 @@ namespace UnityEngine
 			return new Vector2 (from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t);
 		}
 
-		public static void Frame ()
+		static void Frame ()
 		{
 			foreach (MonoBehaviour behaviour in Live ().Where (b => !b.started)) {
 				behaviour.started = true;
@@ -160,7 +160,7 @@ namespace UnityEngine
 		// The enabled behaviours of active objects, each checked as it is reached.
 		static IEnumerable<MonoBehaviour> Live ()
 		{
-			return objects.ToList ().Where (o => o.activeSelf).SelectMany (o => o.components.OfType<MonoBehaviour> ().ToList ()).Where (b => b.enabled && b.gameObject.activeSelf);
+			return objects.ToList ().SelectMany (o => o.components.OfType<MonoBehaviour> ().ToList ()).Where (b => b.enabled && b.gameObject.activeSelf);
 		}
 
 		internal static void Call (MonoBehaviour target, string method)
