@@ -51,9 +51,8 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit ();
 			float nearest = float.MaxValue;
-			foreach (GameObject o in PlayerLoop.objects.Where (o => o.activeSelf && o.GetComponent<SphereCollider> ())) {
-				SphereCollider sphere = o.GetComponent<SphereCollider> ();
-				Vector3 toCentre = o.transform.position - ray.origin;
+			foreach (SphereCollider sphere in PlayerLoop.objects.Where (o => o.activeSelf).Select (o => o.GetComponent<SphereCollider> ()).Where (s => s)) {
+				Vector3 toCentre = sphere.transform.position - ray.origin;
 				float along = Vector3.Dot (toCentre, ray.direction);
 				float inside = sphere.radius * sphere.radius - Vector3.Dot (toCentre, toCentre) + along * along;
 				float distance = along - Mathf.Sqrt (inside);
@@ -78,7 +77,7 @@ namespace UnityEngine
 		public void PlayOneShot (AudioClip clip, float volumeScale)
 		{
 			if (!mute && gameObject.activeSelf)
-				PlayerLoop.Trace ("audio " + clip.name);
+				PlayClipAtPoint (clip, transform.position);
 		}
 
 		public void Stop ()

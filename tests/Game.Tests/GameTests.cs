@@ -41,8 +41,6 @@ public class GameTests
 		return text.Split ('\n').Count (l => l.EndsWith (line));
 	}
 
-	static Camera MainCamera { get { return Camera.main; } }
-
 	[Fact]
 	public void SplashShowsItsArtThenTheMenuAfterFiveSeconds ()
 	{
@@ -66,7 +64,7 @@ public class GameTests
 	{
 		string text = Play (0, "wait 0.1;tap missionBtn;wait 0.1");
 		Assert.InRange (text.IndexOf ("activity indicator started"), 0, text.IndexOf ("scene Game loaded"));
-		Assert.NotNull (MainCamera.GetComponent<GameManager> ());
+		Assert.NotNull (Camera.main.GetComponent<GameManager> ());
 	}
 
 	[Fact]
@@ -126,9 +124,9 @@ public class GameTests
 		string text = Play (1, "wait 0.1;hold texFire 4;tap texSnipper;hold texFire 1");
 		Assert.Equal (30, Count (text, "GunMachine plays Fire"));
 		Assert.Equal (1, Count (text, "GunMachine plays Reload"));
-		Assert.Equal (40, MainCamera.fieldOfView);
+		Assert.Equal (40, Camera.main.fieldOfView);
 		text = Run ("wait 3;tap texSnipper;hold texFire 0.2");
-		Assert.Equal (10, MainCamera.fieldOfView);
+		Assert.Equal (10, Camera.main.fieldOfView);
 		Assert.True (Count (text, "GunMachine plays Fire") > 30);
 	}
 
@@ -136,11 +134,11 @@ public class GameTests
 	public void SniperZoomNarrowsTheViewWithTheScopeAndBack ()
 	{
 		Play (1, "wait 0.1;tap texSnipper;wait 0.1");
-		Assert.Equal (10, MainCamera.fieldOfView);
+		Assert.Equal (10, Camera.main.fieldOfView);
 		Assert.True (Drawn ("snipper"));
 		Assert.False (Drawn ("texTargetPointer"));
 		Run ("tap texSnipper;wait 0.1");
-		Assert.Equal (40, MainCamera.fieldOfView);
+		Assert.Equal (40, Camera.main.fieldOfView);
 	}
 
 	[Fact]
@@ -191,7 +189,7 @@ public class GameTests
 		text = Play (1, "wait 20", "SoundOn=False");
 		Assert.Contains ("heliAudio active False", text);
 		Assert.DoesNotContain ("audio ", text);
-		Assert.True (MainCamera.audio.mute);
+		Assert.True (Camera.main.audio.mute);
 	}
 
 	[Fact]
@@ -209,9 +207,9 @@ public class GameTests
 	public void ShakeCanTurnOnTheHeadbobberWhichTurnsItselfOff ()
 	{
 		Play (1, "wait 0.1");
-		Headbobber bobber = MainCamera.GetComponent<Headbobber> ();
+		Headbobber bobber = Camera.main.GetComponent<Headbobber> ();
 		for (int i = 0; i < 100 && !bobber.enabled; i++)
-			MainCamera.GetComponent<GameManager> ().shake ();
+			Camera.main.GetComponent<GameManager> ().shake ();
 		Assert.True (bobber.enabled);
 		Run ("wait 1");
 		Assert.False (bobber.enabled);
@@ -221,22 +219,22 @@ public class GameTests
 	public void OrbitTurnsWithADragAndZoomsWithinItsLimits ()
 	{
 		Play (1, "wait 0.1");
-		float yaw = MainCamera.transform.eulerAngles.y;
+		float yaw = Camera.main.transform.eulerAngles.y;
 		Run ("drag 640 360 820 360 0.2");
-		Assert.InRange ((MainCamera.transform.eulerAngles.y - yaw + 360) % 360, 1, 30);
+		Assert.InRange ((Camera.main.transform.eulerAngles.y - yaw + 360) % 360, 1, 30);
 		Run ("pinch 100 300 0.5");
-		Assert.Equal (10, MainCamera.transform.position.magnitude, 3);
+		Assert.Equal (10, Camera.main.transform.position.magnitude, 3);
 		Run ("pinch 300 100 0.5;scroll 1");
-		Assert.Equal (14, MainCamera.transform.position.magnitude, 3);
+		Assert.Equal (14, Camera.main.transform.position.magnitude, 3);
 		Run ("drag 640 600 640 100 0.5");
-		Assert.Equal (320, MainCamera.transform.eulerAngles.x, 2);
+		Assert.Equal (320, Camera.main.transform.eulerAngles.x, 2);
 	}
 
 	[Fact]
 	public void TiltCalibrationMapsTheStartReadingOntoMinusZ ()
 	{
 		Play (1, "tilt 0 1 0;wait 0.1");
-		Vector3 mapped = MainCamera.GetComponent<SmoothLookAt> ().getAccelerometer (new Vector3 (0, 1, 0));
+		Vector3 mapped = Camera.main.GetComponent<SmoothLookAt> ().getAccelerometer (new Vector3 (0, 1, 0));
 		Assert.Equal (-1, mapped.z, 4);
 		Assert.Equal (0, mapped.x, 4);
 	}
@@ -245,7 +243,7 @@ public class GameTests
 	public void TheGunFollowsTheCamera ()
 	{
 		Play (1, "wait 1");
-		Vector3 position = MainCamera.transform.position, forward = MainCamera.transform.forward;
+		Vector3 position = Camera.main.transform.position, forward = Camera.main.transform.forward;
 		Run ("wait 0.03");
 		Transform gun = GameObject.Find ("GunMachine").transform;
 		Assert.Equal (0, (gun.position - position).magnitude, 4);
