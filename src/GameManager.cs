@@ -138,6 +138,7 @@ void Start() {
 	
 	//Pause and Play
 	isPause=false;
+	isSnipper=false;
 	
 	// The voice lines are spaced 3 seconds apart, starting 1 second after Start. They are
 	// scheduled only when the sound setting is "True".

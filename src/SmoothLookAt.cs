@@ -53,7 +53,7 @@ public class SmoothLookAt : MonoBehaviour
 				
 						case TouchPhase.Moved:
 				
-								if (Mathf.Sign (touch.position.x - startPos.x) > 0) {
+								if (touch.position.x - startPos.x > 0) {
 					// The offset is measured from where the touch began, not from the last frame,
 					// so holding a drag keeps turning: 180 px right adds 2 degrees each frame.
 					x += (touch.position.x - startPos.x) / 90;
@@ -64,7 +64,7 @@ public class SmoothLookAt : MonoBehaviour
 									left = true;
 									right = false;	
 								}
-								if (Mathf.Sign (touch.position.y - startPos.y) > 0) {
+								if (touch.position.y - startPos.y > 0) {
 					y -= (touch.position.y - startPos.y) / 90;
 									upperRight = true;
 									upperLeft = false;

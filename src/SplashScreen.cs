@@ -13,9 +13,10 @@ public class SplashScreen : MonoBehaviour
 		public virtual void OnGUI ()
 		{
 		GUI.DrawTexture(new Rect(0,0,Screen.width, Screen.height),splashTexture);
-				// The first scheduled call loads the menu, scene 0, five seconds after the splash
-				// is first drawn.
-				Invoke ("LoadMenueScene", 5f);
+				// One call, scheduled when the splash is first drawn, loads the menu, scene 0, five
+				// seconds later.
+				if (!IsInvoking ("LoadMenueScene"))
+					Invoke ("LoadMenueScene", 5f);
 		}
 		
 		public virtual void LoadMenueScene ()

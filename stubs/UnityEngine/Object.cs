@@ -124,6 +124,11 @@ namespace UnityEngine
 			PlayerLoop.invokes.Add ((this, methodName, Time.time + time));
 		}
 
+		public bool IsInvoking (string methodName)
+		{
+			return PlayerLoop.invokes.Exists (i => i.target == this && i.method == methodName);
+		}
+
 		public void StartCoroutine (IEnumerator routine)
 		{
 			PlayerLoop.Step (this, routine);

@@ -17,7 +17,6 @@ public class GameTests
 		PlayerPrefs.path = Path.GetTempFileName ();
 		File.WriteAllText (PlayerPrefs.path, prefs);
 		Menu.isQuit = false;
-		GameManager.isSnipper = false;
 		ZombiesAI.isRocketFire = false;
 		PlayerLoop.output = trace = new StringWriter ();
 		Program.Start ();
