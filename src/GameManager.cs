@@ -323,7 +323,7 @@ public void OnGUI () {
 	if(!isPause)
 		DrawGamePlayGUI();
 	if(currentHealth>0 && !isSnipper)
-		GUI.DrawTexture(new Rect(SW/2-targetPointer.width/3.7f, SH/2-targetPointer.height/3.4f, (float)(targetPointer.width/2), (float)(targetPointer.height/2)), targetPointer);
+		GUI.DrawTexture(new Rect(SW/2-targetPointer.width/3.7f, SH/2-targetPointer.height/3.4f, targetPointer.width/2, targetPointer.height/2), targetPointer);
 	
 	//Score
     GUI.Label(new Rect(SH*0.01f, SH*0.07f, SH*0.2f, SH*0.2f), "Score : "+score, guiSkin.customStyles[2]);
@@ -335,12 +335,12 @@ public void OnGUI () {
 	// 0–100 scale: with health 102 and SH 1000 (bar width 332), the fill is 1.02 * 332 / 1.19 ≈
 	// 284 px.
 	if(MAX_HEALTH == INITIAL_HEALTH)
-		healthWidth = currentHealth/100 * btnHealthWidth/(float)1.19;
+		healthWidth = currentHealth/100 * btnHealthWidth/1.19f;
 	else{
 		// When MAX_HEALTH has been changed, currentHealth is overwritten with it on every GUI pass
 		// and read on a 0–1000 scale instead.
 		currentHealth=MAX_HEALTH;
-		healthWidth = currentHealth/1000 * btnHealthWidth/(float)1.19;
+		healthWidth = currentHealth/1000 * btnHealthWidth/1.19f;
 	}
 	
 	GUI.DrawTexture(new Rect((SH*0.059f) , btnHealthY + btnHealthY*1.8f, healthWidth, btnHealthHeight - btnHealthHeight*1.6f), clockFG);
