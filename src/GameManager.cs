@@ -121,7 +121,7 @@ void Start() {
 	// This starting value is on the 0–100 scale the health bar uses while MAX_HEALTH equals
 	// INITIAL_HEALTH.
 	currentHealth=102;
-	MAX_HEALTH=1000;
+	MAX_HEALTH=INITIAL_HEALTH;
 	bestScore=PlayerPrefs.GetInt("bestScore");
 	
 	// Gui position
